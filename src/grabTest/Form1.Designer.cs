@@ -32,6 +32,7 @@ namespace grabTest
             this.btn_Connect = new System.Windows.Forms.Button();
             this.btn_Grab = new System.Windows.Forms.Button();
             this.btn_Disconnect = new System.Windows.Forms.Button();
+            this.btn_FreeObj = new System.Windows.Forms.Button();
             this.btn_EnumcamCam = new System.Windows.Forms.Button();
             this.btn_Stop = new System.Windows.Forms.Button();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
@@ -93,6 +94,17 @@ namespace grabTest
             this.btn_Disconnect.Text = "Disconnect";
             this.btn_Disconnect.UseVisualStyleBackColor = true;
             this.btn_Disconnect.Click += new System.EventHandler(this.btn_Disconnect_Click);
+            // 
+            // btn_FreeObj
+            // 
+            this.btn_FreeObj.Location = new System.Drawing.Point(1109, 615);
+            this.btn_FreeObj.Margin = new System.Windows.Forms.Padding(4);
+            this.btn_FreeObj.Name = "btn_FreeObj";
+            this.btn_FreeObj.Size = new System.Drawing.Size(101, 46);
+            this.btn_FreeObj.TabIndex = 4;
+            this.btn_FreeObj.Text = "Release object";
+            this.btn_FreeObj.UseVisualStyleBackColor = true;
+            this.btn_FreeObj.Click += new System.EventHandler(this.btn_FreeObj_Click);
             // 
             // btn_EnumcamCam
             // 
@@ -412,6 +424,7 @@ namespace grabTest
             this.Controls.Add(this.btn_Stop);
             this.Controls.Add(this.btn_EnumcamCam);
             this.Controls.Add(this.btn_Disconnect);
+            this.Controls.Add(this.btn_FreeObj);
             this.Controls.Add(this.btn_Grab);
             this.Controls.Add(this.btn_Connect);
             this.Margin = new System.Windows.Forms.Padding(4);
@@ -430,6 +443,7 @@ namespace grabTest
         private System.Windows.Forms.Button btn_Connect;
         private System.Windows.Forms.Button btn_Grab;
         private System.Windows.Forms.Button btn_Disconnect;
+        private System.Windows.Forms.Button btn_FreeObj;
         private System.Windows.Forms.Button btn_EnumcamCam;
         private System.Windows.Forms.Button btn_Stop;
         private System.Windows.Forms.PictureBox pictureBox1;
