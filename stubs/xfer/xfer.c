@@ -292,7 +292,6 @@ static int make_frame(xfer_T *x, embed_T *emb)
     emb->width = FRAME_WIDTH;
     emb->height = (uint16_t)height;
     emb->direction = 1;
-    emb->maxv = (uint16_t)mask;
     emb->fps = x->last.tv_sec && dt > 0 ? (float)(1.0 / dt) : 0;
     x->last = now;
     return 0;
