@@ -101,6 +101,21 @@ namespace grabTest.Tests
             return max;
         }
 
+        void AssertFramesMove()
+        {
+            Assert.True(WaitFor(() => FrameId > 0));
+            int first = FrameId;
+            Assert.True(WaitFor(() => FrameId > first + 2), form.Text);
+        }
+
+        void AssertFramesStopped()
+        {
+            Settle();
+            int last = FrameId;
+            WaitFor(() => false, 500);
+            Assert.Equal(last, FrameId);
+        }
+
         void Connect() => Assert.Equal(1, Press("btn_Connect"));
 
         void Select(string name, string item)
@@ -136,9 +151,7 @@ namespace grabTest.Tests
         {
             Connect();
             Assert.Equal(0, Press("btn_Grab"));
-            Assert.True(WaitFor(() => FrameId > 0));
-            int first = FrameId;
-            Assert.True(WaitFor(() => FrameId > first + 2), form.Text);
+            AssertFramesMove();
             Assert.Matches(@"^FrameID:\d+ Fps:[\d.]+ Total packet loss:\d+$", form.Text);
             Assert.Null(Find<PictureBox>("pictureBox1").BackgroundImage);
             Assert.NotNull(Picture);
@@ -152,10 +165,7 @@ namespace grabTest.Tests
             Press("btn_Grab");
             Assert.True(WaitFor(() => FrameId > 0));
             Assert.Equal(1, Press("btn_Stop"));
-            Settle();
-            int last = FrameId;
-            WaitFor(() => false, 500);
-            Assert.Equal(last, FrameId);
+            AssertFramesStopped();
         }
 
         [Fact]
@@ -176,14 +186,9 @@ namespace grabTest.Tests
         {
             Connect();
             Assert.Equal(0, Press("button1"));
-            Assert.True(WaitFor(() => FrameId > 0));
-            int first = FrameId;
-            Assert.True(WaitFor(() => FrameId > first + 2), form.Text);
+            AssertFramesMove();
             Assert.Equal(1, Press("button1"));
-            Settle();
-            int last = FrameId;
-            WaitFor(() => false, 500);
-            Assert.Equal(last, FrameId);
+            AssertFramesStopped();
         }
 
         [Fact]
