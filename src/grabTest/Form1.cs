@@ -60,17 +60,20 @@ namespace grabTest
                 mCamStatus = CamStatus.NOLINK;
 
                 XferCSharpTest.camparam_T camParam = new XferCSharpTest.camparam_T();
-                // Room for 16 camparam_T entries. Only the first entry is read below.
+                // Room for 16 camparam_T entries. Only the first entry is read below, and then the
+                // room is freed.
                 IntPtr ptrCam = Marshal.AllocHGlobal(Marshal.SizeOf(camParam) * 16);
                 int retNum = 0;
                 XferCSharpTest.XferHelper.GetCamList(mXferPtr, ptrCam, out retNum);
                 camParam = (XferCSharpTest.camparam_T)Marshal.PtrToStructure(ptrCam, typeof(XferCSharpTest.camparam_T));
+                Marshal.FreeHGlobal(ptrCam);
                 stage = new stageHandler(onCaptureImage);
                 jobfinish = new MsgHandler(onCaptureFinish);
                 XferCSharpTest.XferInitParam_T initParam = new XferCSharpTest.XferInitParam_T();
                 IntPtr ptrInit = Marshal.AllocHGlobal(Marshal.SizeOf(initParam));
                 // initParam is filled only when at least one camera was found, and it always uses
-                // the first camera's ip.
+                // the first camera's ip. Without a camera it goes in empty, so that InitXfer reads no
+                // uninitialized memory.
                 if (retNum > 0)
                 {
                     String strIp = System.Text.Encoding.Default.GetString(camParam.ip);
@@ -86,9 +89,9 @@ namespace grabTest
                     initParam.user =  this.Handle;	
                     initParam.stage = Marshal.GetFunctionPointerForDelegate(stage);
                     initParam.jobfinish = Marshal.GetFunctionPointerForDelegate(jobfinish);
-                    Marshal.StructureToPtr( initParam, ptrInit, true);
                     
                 }
+                Marshal.StructureToPtr( initParam, ptrInit, true);
                
                 int retInitCard = XferCSharpTest.XferHelper.InitXfer(mXferPtr, ptrInit);
                 return true;
@@ -251,37 +254,48 @@ namespace grabTest
             // A ref parameter cannot be captured by a lambda, so the UI code reads this copy.
             XferCSharpTest.embed_T _emb = emb;
 
-            this.Invoke(new Action(() =>
+            try
             {
-                
-                // Stride equals width, which GDI+ accepts only when width is a multiple of four.
-                Bitmap dst_8 = new Bitmap(width,
-                                          height,
-                                          width,
-                                          PixelFormat.Format8bppIndexed,
-                                          bitmapBuffer
-                    );
-                ColorPalette pal = dst_8.Palette;
-                // Shift 8 ("False Color") keeps the Bitmap's default palette. Shifts 0 to 7 get a
-                // grey ramp.
-                if(mByteMove < 8)
+                this.Invoke(new Action(() =>
                 {
-                    for (int i = 0; i < pal.Entries.Length; i++)
+                
+                    // Stride equals width, which GDI+ accepts only when width is a multiple of four.
+                    Bitmap dst_8 = new Bitmap(width,
+                                              height,
+                                              width,
+                                              PixelFormat.Format8bppIndexed,
+                                              bitmapBuffer
+                        );
+                    ColorPalette pal = dst_8.Palette;
+                    // Shift 8 ("False Color") keeps the Bitmap's default palette. Shifts 0 to 7 get a
+                    // grey ramp.
+                    if(mByteMove < 8)
                     {
-                        pal.Entries[i] = Color.FromArgb(255, i, i, i);
+                        for (int i = 0; i < pal.Entries.Length; i++)
+                        {
+                            pal.Entries[i] = Color.FromArgb(255, i, i, i);
+                        }
+                        dst_8.Palette = pal;
                     }
-                    dst_8.Palette = pal;
-                }
-                // FromHbitmap makes a separate GDI copy, so the PictureBox does not point into
-                // bitmapBuffer once it is freed.
-                pictureBox1.Image = Bitmap.FromHbitmap(dst_8.GetHbitmap());
-                this.Text = "FrameID:" + _emb.frameID
-                    + " Fps:" + _emb.fps
-                    + " Total packet loss:" + _emb.lostcounter;
-                direct.Text = "" + _emb.direction;
-            }));
-            // Invoke has returned by now, so the UI no longer reads bitmapBuffer. Then the frame
-            // buffer goes back to the library, and only after that is the next frame request
+                    // Clone into another pixel format makes a separate copy, so the PictureBox does not
+                    // point into bitmapBuffer once it is freed. dst_8 and the image shown before are
+                    // released.
+                    Image old = pictureBox1.Image;
+                    pictureBox1.Image = dst_8.Clone(new Rectangle(0, 0, width, height), PixelFormat.Format32bppArgb);
+                    dst_8.Dispose();
+                    old?.Dispose();
+                    this.Text = "FrameID:" + _emb.frameID
+                        + " Fps:" + _emb.fps
+                        + " Total packet loss:" + _emb.lostcounter;
+                    direct.Text = "" + _emb.direction;
+                }));
+            }
+            catch (InvalidOperationException)
+            {
+                // The window is closed, so the frame is not shown; its buffers still go back below.
+            }
+            // Invoke has returned or failed by now, so the UI no longer reads bitmapBuffer. Then the
+            // frame buffer goes back to the library, and only after that is the next frame request
             // released.
             Marshal.FreeHGlobal(bitmapBuffer);
             XferCSharpTest.XferHelper.putBuff(mXferPtr,ref emb);
@@ -290,7 +304,9 @@ namespace grabTest
        
         public void updateUI(ref Bitmap dst_8, ref XferCSharpTest.embed_T emb)
         {
-            pictureBox1.Image = Bitmap.FromHbitmap(dst_8.GetHbitmap());
+            Image old = pictureBox1.Image;
+            pictureBox1.Image = dst_8.Clone(new Rectangle(0, 0, dst_8.Width, dst_8.Height), PixelFormat.Format32bppArgb);
+            old?.Dispose();
             this.Text = "FrameID:" + emb.frameID
                 + " Fps:" + emb.fps                                 
                 + " Total packet loss:" + emb.lostcounter;
@@ -362,6 +378,8 @@ namespace grabTest
             int retDeleteXfer = XferCSharpTest.XferHelper.DeleteXfer(mXferPtr);
             if (retDeleteXfer == 0)
             {
+                // No later call may use the freed object.
+                mXferPtr = IntPtr.Zero;
                 MessageBox.Show("Release camera object successful!");
             }
             
@@ -369,8 +387,9 @@ namespace grabTest
         private void btn_EnumCam_Click(object sender, EventArgs e)
         {
             int retMaxNum = 0;
-            // 512 bytes. The retMaxNum entries of camparam_T read below must fit in it.
-            IntPtr tmpIPDet = Marshal.AllocHGlobal(512);
+            // Room for 16 camparam_T entries, as in InitCamera. The retMaxNum entries read below must
+            // fit in it.
+            IntPtr tmpIPDet = Marshal.AllocHGlobal(Marshal.SizeOf<XferCSharpTest.camparam_T>() * 16);
             XferCSharpTest.XferHelper.GetCamList(mXferPtr, tmpIPDet, out retMaxNum);
             MessageBox.Show("Num:" + retMaxNum);
             if (retMaxNum > 0)
@@ -512,6 +531,8 @@ namespace grabTest
             // Status is set before the thread starts, so the loop condition holds on entry.
             this.mCamStatus = CamStatus.CAPTURE;
             Thread th = new Thread(autoActiveCap);
+            // A background thread does not keep the process alive once the window is closed.
+            th.IsBackground = true;
             th.Start();
             pictureBox1.BackgroundImage = null;
             
@@ -520,12 +541,12 @@ namespace grabTest
         }
         private void autoActiveCap()
         {
-            // Checked only after a frame has woken waitH. Stop sets LINKED, which ends the loop
-            // after the next frame.
+            // Stop sets LINKED, which ends the loop. The wait for the frame gives up once the
+            // status has left CAPTURE, so a frame that never comes leaves no thread waiting.
             while (this.mCamStatus == CamStatus.CAPTURE) 
             {
                 XferCSharpTest.XferHelper.StartCapture(mXferPtr, 1);
-                waitH.WaitOne();
+                while (this.mCamStatus == CamStatus.CAPTURE && !waitH.WaitOne(100)) { }
                 // Keeps 20 ms between a frame's arrival and the next request.
                 Thread.Sleep(20);
                 

@@ -155,6 +155,10 @@ namespace grabTest.Tests
             Assert.Matches(@"^FrameID:\d+ Fps:[\d.]+ Total packet loss:\d+$", form.Text);
             Assert.Null(Find<PictureBox>("pictureBox1").BackgroundImage);
             Assert.NotNull(Picture);
+            // The image shown before is released once the next frame takes its place.
+            Image shown = Picture;
+            NextFrameMax();
+            Assert.Throws<ArgumentException>(() => shown.Width);
             Press("btn_Stop");
         }
 
