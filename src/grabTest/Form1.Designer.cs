@@ -33,7 +33,7 @@ namespace grabTest
             this.btn_Grab = new System.Windows.Forms.Button();
             this.btn_Disconnect = new System.Windows.Forms.Button();
             this.btn_FreeObj = new System.Windows.Forms.Button();
-            this.btn_EnumcamCam = new System.Windows.Forms.Button();
+            this.btn_EnumCam = new System.Windows.Forms.Button();
             this.btn_Stop = new System.Windows.Forms.Button();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.Btn_rFreq = new System.Windows.Forms.Button();
@@ -106,16 +106,16 @@ namespace grabTest
             this.btn_FreeObj.UseVisualStyleBackColor = true;
             this.btn_FreeObj.Click += new System.EventHandler(this.btn_FreeObj_Click);
             // 
-            // btn_EnumcamCam
+            // btn_EnumCam
             // 
-            this.btn_EnumcamCam.Location = new System.Drawing.Point(306, 615);
-            this.btn_EnumcamCam.Margin = new System.Windows.Forms.Padding(4);
-            this.btn_EnumcamCam.Name = "btn_EnumcamCam";
-            this.btn_EnumcamCam.Size = new System.Drawing.Size(108, 46);
-            this.btn_EnumcamCam.TabIndex = 5;
-            this.btn_EnumcamCam.Text = "Enumeration camera";
-            this.btn_EnumcamCam.UseVisualStyleBackColor = true;
-            this.btn_EnumcamCam.Click += new System.EventHandler(this.btn_EnumCam_Click);
+            this.btn_EnumCam.Location = new System.Drawing.Point(306, 615);
+            this.btn_EnumCam.Margin = new System.Windows.Forms.Padding(4);
+            this.btn_EnumCam.Name = "btn_EnumCam";
+            this.btn_EnumCam.Size = new System.Drawing.Size(108, 46);
+            this.btn_EnumCam.TabIndex = 5;
+            this.btn_EnumCam.Text = "Enumeration camera";
+            this.btn_EnumCam.UseVisualStyleBackColor = true;
+            this.btn_EnumCam.Click += new System.EventHandler(this.btn_EnumCam_Click);
             // 
             // btn_Stop
             // 
@@ -422,7 +422,7 @@ namespace grabTest
             this.Controls.Add(this.Btn_rFreq);
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.btn_Stop);
-            this.Controls.Add(this.btn_EnumcamCam);
+            this.Controls.Add(this.btn_EnumCam);
             this.Controls.Add(this.btn_Disconnect);
             this.Controls.Add(this.btn_FreeObj);
             this.Controls.Add(this.btn_Grab);
@@ -444,7 +444,7 @@ namespace grabTest
         private System.Windows.Forms.Button btn_Grab;
         private System.Windows.Forms.Button btn_Disconnect;
         private System.Windows.Forms.Button btn_FreeObj;
-        private System.Windows.Forms.Button btn_EnumcamCam;
+        private System.Windows.Forms.Button btn_EnumCam;
         private System.Windows.Forms.Button btn_Stop;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Button Btn_rFreq;

@@ -135,7 +135,7 @@ namespace grabTest.Tests
         [Fact]
         public void Job02_EnumerationShowsCountThenEachCamera()
         {
-            Assert.Equal(1 + 2, Press("btn_EnumcamCam"));
+            Assert.Equal(1 + 2, Press("btn_EnumCam"));
         }
 
         [Fact]
