@@ -119,43 +119,43 @@ namespace XferCSharpTest
         /// </summary>
         public static Int32 ReadTriggerMode(IntPtr xfer, out Int32 buf)
         {
-            return ReadXfer(xfer, 0x1C, 4, FPGA_REG_SPACE, out buf);
+            return ReadXfer(xfer, (Int32)CAM_REG_FPGA.trigger, 4, FPGA_REG_SPACE, out buf);
         }
         public static Int32 WriteTriggerMode(IntPtr xfer,ref Int32 buf)
         {
-            return WriteXfer(xfer, 0x1C, 4, FPGA_REG_SPACE,ref buf);
+            return WriteXfer(xfer, (Int32)CAM_REG_FPGA.trigger, 4, FPGA_REG_SPACE,ref buf);
         }
         public static Int32 ReadDeepth(IntPtr xfer, out int buf)
         {
-            return ReadXfer(xfer, 0x24, 4, FPGA_REG_SPACE, out buf);
+            return ReadXfer(xfer, (Int32)CAM_REG_FPGA.depth, 4, FPGA_REG_SPACE, out buf);
         }
         public static Int32 WriteDeepth(IntPtr xfer, ref Int32 buf)
         {
-            return WriteXfer(xfer, 0x24, 4, FPGA_REG_SPACE, ref buf);
+            return WriteXfer(xfer, (Int32)CAM_REG_FPGA.depth, 4, FPGA_REG_SPACE, ref buf);
         }
         public static Int32 ReadLineOut(IntPtr xfer, out int buf)
         {
-            return ReadXfer(xfer, 0x5C, 4, FPGA_REG_SPACE, out buf);
+            return ReadXfer(xfer, (Int32)CAM_REG_FPGA.frame_line, 4, FPGA_REG_SPACE, out buf);
         }
         public static Int32 WriteLineOut(IntPtr xfer, ref Int32 buf)
         {
-            return WriteXfer(xfer, 0x5C, 4, FPGA_REG_SPACE, ref buf);
+            return WriteXfer(xfer, (Int32)CAM_REG_FPGA.frame_line, 4, FPGA_REG_SPACE, ref buf);
         }
         public static Int32 ReadFreq(IntPtr xfer, out int buf)
         {
-            return ReadXfer(xfer, 0x08, 4, FPGA_REG_SPACE, out buf);
+            return ReadXfer(xfer, (Int32)CAM_REG_FPGA.maxlfreq, 4, FPGA_REG_SPACE, out buf);
         }
         public static Int32 WriteFreq(IntPtr xfer, ref Int32 buf)
         {
-            return WriteXfer(xfer, 0x08, 4, FPGA_REG_SPACE, ref buf);
+            return WriteXfer(xfer, (Int32)CAM_REG_FPGA.maxlfreq, 4, FPGA_REG_SPACE, ref buf);
         }
         public static Int32 ReadExpo(IntPtr xfer, out int buf)
         {
-            return ReadXfer(xfer, 0x04, 4, FPGA_REG_SPACE, out buf);
+            return ReadXfer(xfer, (Int32)CAM_REG_FPGA.expo, 4, FPGA_REG_SPACE, out buf);
         }
         public static Int32 WriteExpo(IntPtr xfer, ref Int32 buf)
         {
-            return WriteXfer(xfer, 0x04, 4, FPGA_REG_SPACE, ref buf);
+            return WriteXfer(xfer, (Int32)CAM_REG_FPGA.expo, 4, FPGA_REG_SPACE, ref buf);
         }
         #endregion
     }
