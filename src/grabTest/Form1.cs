@@ -55,7 +55,7 @@ namespace grabTest
             {
                 XferCSharpTest.XferHelper.CreateXfer(out mXferPtr);
                 IntPtr ptr = XferCSharpTest.XferHelper.getXferVersion();
-                LvVersion.Text = Marshal.PtrToStringAnsi(ptr).ToString();
+                LvVersion.Text = Marshal.PtrToStringAnsi(ptr);
                 mutex = new Mutex();
                 mCamStatus = CamStatus.NOLINK;
 
@@ -76,7 +76,6 @@ namespace grabTest
                 // uninitialized memory.
                 if (retNum > 0)
                 {
-                    String strIp = System.Text.Encoding.Default.GetString(camParam.ip);
                     initParam.dip = camParam.ip;
                     initParam.erase_flash_timeout_ms = 1000;	///擦除flash耗时
                     initParam.rdreg_timeout_ms = 100;			///读寄存器超时
@@ -93,7 +92,7 @@ namespace grabTest
                 }
                 Marshal.StructureToPtr( initParam, ptrInit, true);
                
-                int retInitCard = XferCSharpTest.XferHelper.InitXfer(mXferPtr, ptrInit);
+                XferCSharpTest.XferHelper.InitXfer(mXferPtr, ptrInit);
                 return true;
             }
             catch (Exception ex)
@@ -117,7 +116,6 @@ namespace grabTest
 
             int Gmin = 65535;//图像最小值
             int Gmax = 0;    //图像最大值
-            bool flag = false;
 
             #region //灰度值遍历，找图像最小值、最大值
             for (int i = 0; i < nLength; i++)
@@ -242,7 +240,7 @@ namespace grabTest
                 Marshal.Copy(emb.bf, nData, 0, nLength);
 
                     // 二进制shift到最大与最小之间，位移
-                    for (int i = 0; i < emb.width * emb.height; i++)
+                    for (int i = 0; i < nLength; i++)
                     {
                         // The byte cast keeps only the low 8 bits after the shift. With shift 4,
                         // 4095 gives 255. With shift 0, 300 wraps to 44.
@@ -396,9 +394,8 @@ namespace grabTest
             {
                 for (int i = 0; i < retMaxNum; i++)
                 {
-                    XferCSharpTest.camparam_T camParam = new XferCSharpTest.camparam_T();
                     IntPtr ptr = tmpIPDet + (i * Marshal.SizeOf<XferCSharpTest.camparam_T>());
-                    camParam = Marshal.PtrToStructure < XferCSharpTest.camparam_T>(ptr);
+                    XferCSharpTest.camparam_T camParam = Marshal.PtrToStructure<XferCSharpTest.camparam_T>(ptr);
 
                     MessageBox.Show(i + ":" + System.Text.Encoding.Default.GetString(camParam.ip));
                 }
