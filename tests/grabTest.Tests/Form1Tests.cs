@@ -125,7 +125,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job01_StartShowsVersionAndPlaceholder()
+        public void ProgramStartShowsVersionAndPlaceholder()
         {
             Assert.NotEqual("", Find<Label>("LvVersion").Text);
             Assert.NotNull(Find<PictureBox>("pictureBox1").BackgroundImage);
@@ -133,13 +133,13 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job02_EnumerationShowsCountThenEachCamera()
+        public void EnumerationShowsCountThenEachCamera()
         {
             Assert.Equal(1 + 2, Press("btn_EnumCam"));
         }
 
         [Fact]
-        public void Job03_ConnectLinksTheFirstCamera()
+        public void ConnectLinksTheFirstCamera()
         {
             Connect();
             Press("Btn_rExpo");
@@ -147,7 +147,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job04_StartShowsMovingFrames()
+        public void StartShowsMovingFrames()
         {
             Connect();
             Assert.Equal(0, Press("btn_Grab"));
@@ -163,7 +163,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job05_StopEndsFrames()
+        public void StopEndsFrames()
         {
             Connect();
             Press("btn_Grab");
@@ -173,7 +173,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job06_DisconnectStopsAndBringsBackThePlaceholder()
+        public void DisconnectStopsAndBringsBackThePlaceholder()
         {
             Connect();
             Press("btn_Grab");
@@ -186,7 +186,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job07_CaptureTogglesFrameByFrame()
+        public void CaptureTogglesFrameByFrame()
         {
             Connect();
             Assert.Equal(0, Press("button1"));
@@ -196,7 +196,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job08_SettingsRoundTrip()
+        public void SettingsRoundTrip()
         {
             Connect();
             var pairs = new[] { ("Btn_rExpo", "Btn_wExpo", "expo"), ("Btn_rFreq", "Btn_wFreq", "freq"),
@@ -215,7 +215,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job09_ValidBitsBoundTheSamples()
+        public void ValidBitsBoundTheSamples()
         {
             Connect();
             Select("comboBox1", "8-15");
@@ -229,7 +229,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job10_ShiftPicksTheShownBits()
+        public void ShiftPicksTheShownBits()
         {
             Connect();
             Select("comboBox2", "8");
@@ -242,7 +242,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job11_EqualizationStretchesFrames()
+        public void EqualizationStretchesFrames()
         {
             Connect();
             Select("comboBox2", "8");
@@ -255,7 +255,7 @@ namespace grabTest.Tests
         }
 
         [Fact]
-        public void Job12_ReleaseFreesTheCameraObject()
+        public void ReleaseFreesTheCameraObject()
         {
             Connect();
             Assert.Equal(1, Press("btn_FreeObj"));
